@@ -84,6 +84,7 @@ public class InfoWindow : MonoBehaviour {
 		
 		// get the reference to current camera because we use multiple cameras in this application
 		GameObject tmpCam = Camera.main.gameObject;
+		lineRender = tmpCam.GetComponent<LineRender>();
 		
 		// Widths up to 1190 take fonts 0 and 2, larger ones 1 and 3, so fonts needs at least four
 		// entries.
@@ -104,6 +105,10 @@ public class InfoWindow : MonoBehaviour {
 	{	
 		// do only if this camera is active
 		if(camera.active) {
+			// Once the tapped point is out of sight, the window fades out.
+			if(showWindow && !TargetIsVisible()) {
+				fade = true;
+			}
 			// Windows builds use the mouse; a click counts only when released at the exact press
 			// position.
 			if(Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WindowsPlayer) {
@@ -145,7 +150,10 @@ public class InfoWindow : MonoBehaviour {
 		}
 		
 		// draw only if is this gui camera activ and have to be visible info window
-		if( camera.active && showWindow && selector.selected) {
+		lineRender.enabled = camera.active && showWindow && selector.selected;
+		if(lineRender.enabled) {
+			// The leader line runs from the tapped point on screen to the window.
+			lineRender.SetLinePos(Camera.main.WorldToScreenPoint(dummyTarget.transform.position), windowPos);
 			// do only when information selecting
 			if(fade) {
 				// opacity setup. Glow out

@@ -12,6 +12,11 @@ public class OnOffControl : MonoBehaviour {
 		CurState = ControlledObject.active;
 	}
 	
+	// The phone's menu key sends the menu button.
+	void Update () {
+		if(Input.GetKeyDown(KeyCode.Menu)) OnMenuButton(0);
+	}
+	
 	void OnMenuButton (int param) {
 		CurState = !CurState;
 		ControlledObject.active = CurState;

@@ -9,6 +9,7 @@ public class Reactor : MonoBehaviour {
 	public GUISkin GuiSkin;
 	
 	public DefaultTrackableEventHandler trackable;
+	public SelectionSlider selectionSlider;
 	public bool trackableActive;
 	public GameObject[] gameObjects;
 	public Vector3[] origScale;
@@ -28,6 +29,7 @@ public class Reactor : MonoBehaviour {
 			
 		trackable.OnFound = OnFound;
 		trackable.OnLost = OnLost;
+		selectionSlider.OnSelect = OnSelect;
 		
 		scale = Mathf.Clamp(scale, scaleMin, scaleMax);
 			
@@ -50,6 +52,9 @@ public class Reactor : MonoBehaviour {
 			if (skinMaterials != null)
 				if (skinMaterials.Length > 0)
 					skinObject.renderer.material = skinMaterials[0];
+		
+		// Shows the model of the icon that the strip selects at start.
+		OnSelect(SelectionSlider.GetActiveItem());
 	}
 	
 	public	void OnSelect(int id)

@@ -72,6 +72,9 @@ public class Selector : MonoBehaviour
 				{				
 					tick=0;
 					moveTarget=false;
+					// The last step lands on the end values, which float rounding can skip.
+					cameraTarget.transform.position = endTargetPos;
+					touchOrbit.zoom.distance = targetDistance;
 				}
 				else 
 				{				
