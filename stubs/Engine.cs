@@ -90,7 +90,7 @@ namespace UnityEngine
 		public static float time;
 	}
 
-	public enum RuntimePlatform { WindowsEditor, WindowsPlayer, Android, IPhonePlayer }
+	public enum RuntimePlatform { WindowsEditor, WindowsPlayer, Android }
 
 	public static class Application
 	{
@@ -108,7 +108,7 @@ namespace UnityEngine
 		public static bool showCursor = true;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
@@ -118,7 +118,7 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	public enum KeyCode { None, Escape, Menu, UpArrow, DownArrow, LeftArrow, RightArrow, Q, A }
+	public enum KeyCode { Escape, Menu, UpArrow, DownArrow, LeftArrow, RightArrow, Q, A }
 
 	public class Gyroscope
 	{
@@ -249,8 +249,8 @@ namespace UnityEngine
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
-	public enum iPhoneMovieControlMode { Full, Minimal, CancelOnTouch, Hidden }
-	public enum iPhoneMovieScalingMode { None, AspectFit, AspectFill, Fill }
+	public enum iPhoneMovieControlMode { Full }
+	public enum iPhoneMovieScalingMode { AspectFit }
 
 	public static class iPhoneUtils
 	{

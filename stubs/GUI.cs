@@ -5,9 +5,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum FocusType { Native, Keyboard, Passive }
-	public enum EventType { MouseDown, MouseUp, Repaint, Layout }
+	public enum ScaleMode { StretchToFill }
+	public enum FocusType { Native }
+	public enum EventType { Repaint }
 
 	// One GUI pass a frame, which both draws and takes the mouse.
 	public class Event
@@ -85,8 +85,6 @@ namespace UnityEngine
 
 		internal static void BeginScript() { current = null; color = Color.white; depth = 0; offset = new Vector2(0, 0); groups.Clear(); }
 
-		// A press goes to the topmost control under it: windows first, then the lowest depth, then
-		// the last drawn.
 		internal static void EndFrame()
 		{
 			if (Input.GetMouseButtonUp(0)) GUIUtility.hotControl = 0;
@@ -96,6 +94,8 @@ namespace UnityEngine
 
 		static Rect Absolute(Rect r) { return new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height); }
 
+		// A press goes to the topmost control under it: windows first, then the lowest depth, then
+		// the last drawn.
 		static int Press(int id, Rect r)
 		{
 			long rank = (inWindow ? 1L << 40 : 0) + (100000L - depth) * 100000L + id;
