@@ -214,15 +214,14 @@ namespace UnityEngine
 			foreach (string file in Directory.GetFiles(dir).OrderBy(f => f, StringComparer.Ordinal))
 			{
 				string ext = Path.GetExtension(file).ToLowerInvariant();
-				byte[] data = File.ReadAllBytes(file);
 				Object asset;
 				if (ext == ".png" || ext == ".jpg" || ext == ".jpeg")
 				{
 					Texture2D tex = new Texture2D(1, 1, TextureFormat.RGB24, false);
-					tex.LoadImage(data);
+					tex.LoadImage(File.ReadAllBytes(file));
 					asset = tex;
 				}
-				else if (ext == ".bytes" || ext == ".txt") asset = new TextAsset(data);
+				else if (ext == ".bytes" || ext == ".txt") asset = new TextAsset(File.ReadAllBytes(file));
 				else continue;
 				asset.name = Path.GetFileNameWithoutExtension(file);
 				found.Add(asset);
