@@ -207,6 +207,7 @@ public class InfoWindow : MonoBehaviour {
 	private void CloseWindow()
 	{
 		showWindow = false;
+		pinTexture.enabled = false;
 	}
 	
 	// if target is visible show window

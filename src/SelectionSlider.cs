@@ -38,7 +38,7 @@ public class SelectionSlider : MonoBehaviour
 	{
 	    icoSize = iconSize*Screen.width;
 
-        if(scaleMe)
+        if(scaleMe && Event.current.type == EventType.Repaint)
         {
             // Both scales animate at 2 per second; from 1.0 to 1.3 takes 0.15 seconds.
             selectedIconScale = Mathf.Clamp(selectedIconScale + 2f * Time.deltaTime, scaleMin, iconScale);

@@ -125,6 +125,7 @@ public class Selector : MonoBehaviour
 		{
 			selected = GetSelectedObj(clickPosStart);
 			moveTarget=true;			
+			tick=0;
 			startTargetPos = cameraTarget.transform.position;			
 			startDistance = touchOrbit.zoom.distance;
 			

@@ -50,13 +50,13 @@ public class TableReader{
 		foreach ( string oneTableLine in tableLines ) {
 			if (i == tableLine){
 				string[] tableValues = oneTableLine.Split(";"[0]);
-				i=1;
+				int j=1;
 				// go for every cell in the line - cell in the column
 				foreach ( string oneTableValue in tableValues ) {
-						if (i == tableColumn){
+						if (j == tableColumn){
 							return oneTableValue;
 							}
-				i++;
+				j++;
 				}
 			}
 		i++;			

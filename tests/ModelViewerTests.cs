@@ -72,11 +72,14 @@ public class ModelViewerTests
 	[Fact]
 	public void TableReaderReadsColumnsAndCells()
 	{
+		Session.Play(3);
 		TextAsset table = Session.Find<InfoWindow>().infoTable;
 		Assert.Equal(new[] { "Tank", "Engine", "Nozzle" }, TableReader.Column(table, 1));
 		Assert.Equal("Nozzle", TableReader.Cell(table, 3, 2));
 		Assert.Equal("EMPTY CELL", TableReader.Cell(table, 5, 1));
 		Assert.Equal("EMPTY CELL", TableReader.Cell(table, 1, 4));
+		// A row too short for the column gives an empty cell, not one from the row after it.
+		Assert.Equal("EMPTY CELL", TableReader.Cell(new TextAsset(System.Text.Encoding.UTF8.GetBytes("Tank;1\nEngine;2\nNozzle\nPump;4")), 3, 2));
 	}
 
 	[Fact]
