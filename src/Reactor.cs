@@ -88,7 +88,6 @@ public class Reactor : MonoBehaviour {
 		GUI.skin = GuiSkin;
 		
 		float sc = scale;
-		GUIStyle slidStyle = new GUIStyle("verticalslider");
 		// Max and min are passed swapped, so the top of the vertical slider is the largest scale.
 		scale = GUI.Slider(ScaleRect(rectSlider), scale, sliderSizeTH, scaleMax, scaleMin, GUI.skin.verticalSlider, GUI.skin.verticalSliderThumb, false, GUIUtility.GetControlID(145267, FocusType.Native));
 		// Rescales only on change, always from origScale so repeated changes do not compound.

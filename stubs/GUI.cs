@@ -27,8 +27,6 @@ namespace UnityEngine
 		public Font font;
 		public GUIStyleState normal = new GUIStyleState();
 
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { name = other.name; font = other.font; normal.background = other.normal.background; }
 		public static GUIStyle none { get { return new GUIStyle { name = "none" }; } }
 		public static implicit operator GUIStyle(string name) { return GUI.skin.GetStyle(name); }
 	}
