@@ -192,19 +192,18 @@ public class Gallery : MonoBehaviour {
 		imgA.ScrollSize.x = Mathf.Max(Screen.width, imgA.ImgSize.x * imgA.zoom);
 		imgA.ScrollSize.y = Mathf.Max(Screen.height, imgA.ImgSize.y * imgA.zoom);
 		
-		Vector2 cs = new Vector2(imgA.ScrollSize.x, imgA.ScrollSize.y);
-		if(cs.x>Screen.width){
+		if(imgA.ScrollSize.x>Screen.width){
 			// Limits panning so the image edges never leave the screen.
-			imgA.ImgOffset.x = Mathf.Clamp(imgA.ImgOffset.x, Screen.width-cs.x, 0);
+			imgA.ImgOffset.x = Mathf.Clamp(imgA.ImgOffset.x, Screen.width-imgA.ScrollSize.x, 0);
 		} else {
 			// An image smaller than the screen stays centred.
-			imgA.ImgOffset.x = (Screen.width-cs.x)*0.5f;
+			imgA.ImgOffset.x = (Screen.width-imgA.ScrollSize.x)*0.5f;
 		}
 		
-		if(cs.y>Screen.height){
-			imgA.ImgOffset.y = Mathf.Clamp(imgA.ImgOffset.y, Screen.height-cs.y, 0);
+		if(imgA.ScrollSize.y>Screen.height){
+			imgA.ImgOffset.y = Mathf.Clamp(imgA.ImgOffset.y, Screen.height-imgA.ScrollSize.y, 0);
 		} else {
-			imgA.ImgOffset.y = (Screen.height-cs.y)*0.5f;
+			imgA.ImgOffset.y = (Screen.height-imgA.ScrollSize.y)*0.5f;
 		}
 	}
 	
