@@ -31,7 +31,7 @@ public class InfoWindow : MonoBehaviour {
 	
 	// info window data
 	private string[] infos;			//information id
-	private string name;			
+	private string infoName;			
 	private string info;
 	
 	// mouse click position
@@ -180,7 +180,7 @@ public class InfoWindow : MonoBehaviour {
 				
 				// head of group a bottom group
 				GUI.skin.box.normal.background = windowBackgroundTexture[0];
-				GUI.Box(new Rect(0, 0, windowSize.x, headY), name);
+				GUI.Box(new Rect(0, 0, windowSize.x, headY), infoName);
 				// The box style belongs to the shared skin, so its background is swapped between
 				// the head and body boxes.
 				GUI.skin.box.normal.background = windowBackgroundTexture[1];
@@ -249,7 +249,7 @@ public class InfoWindow : MonoBehaviour {
 					
 					// Every matching row is applied, so the last match wins.
 					actualSelection = s;
-					name = TableReader.Cell(infoTable, i, 2);
+					infoName = TableReader.Cell(infoTable, i, 2);
 					info = TableReader.Cell(infoTable, i, 3);
 
 					// Setup dummy object for specify new position for info window
